@@ -19,9 +19,7 @@ public class AbilityManager : MonoBehaviour {
         if(Manager != null) {
             Destroy(Manager);
         }
-        else {
-            Manager = this;
-        }
+        Manager = this;
 
         // Kept alive across scene loads so the ability list survives level changes.
         DontDestroyOnLoad(this);
