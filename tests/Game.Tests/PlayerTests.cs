@@ -198,6 +198,18 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void AfterARespawnAPickedUpSpellReachesTheSpellBook()
+    {
+        Stats.health = 0;
+        Keys(1);
+        Program.Click("Respawn");
+        MoveTo("Player", 4);
+        Keys(2);
+        Keys(1, "tab");
+        Assert.Equal(2, Get("SpellPanel").transform.childCount);
+    }
+
+    [Fact]
     public void ExitLoadsTheMenu()
     {
         Keys(1, "escape");
