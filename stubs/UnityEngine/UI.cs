@@ -57,8 +57,11 @@ namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
         public Sprite sprite;
+
+        // Kept between 0 and 1, as Unity's Image does.
+        public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0, 1); }
     }
 
     public class Text : Behaviour
