@@ -46,6 +46,15 @@ public static class Scenes
         return go.AddComponent<Button>();
     }
 
+    // A pickup: a trigger with a sprite child.
+    static GameObject Pickup(string name, float x, float y, Transform parent = null)
+    {
+        GameObject go = Make(name, x, y, parent);
+        Box(go, 0.3f, 0.3f, true);
+        Make("Sprite", 0, 0, go.transform).AddComponent<SpriteRenderer>();
+        return go;
+    }
+
     static GameObject Particle(string name, Transform parent)
     {
         GameObject go = Make(name, 0, 0, parent);
@@ -272,24 +281,15 @@ public static class Scenes
         dummy.AddComponent<TargetdummyAI>();
         Message(dummy.GetComponent<Animator>(), "DeathAnim", 0.5f, "destroyTargetdummy");
 
-        GameObject fireballPickup = Make("FireballPickup", 4, 0.25f);
-        Box(fireballPickup, 0.3f, 0.3f, true);
-        fireballPickup.AddComponent<FireballPowerUpPickup>();
-        Make("Sprite", 0, 0, fireballPickup.transform).AddComponent<SpriteRenderer>();
+        Pickup("FireballPickup", 4, 0.25f).AddComponent<FireballPowerUpPickup>();
 
-        GameObject beamPickup = Make("BatBeamPickup", 5, 0.25f);
-        Box(beamPickup, 0.3f, 0.3f, true);
-        PowerUp beamPowerUp = beamPickup.AddComponent<PowerUp>();
+        PowerUp beamPowerUp = Pickup("BatBeamPickup", 5, 0.25f).AddComponent<PowerUp>();
         beamPowerUp.AbilityToUnlock = "BatBeam";
         beamPowerUp.TextToShow = "YOU PICKED UP THE BAT BEAMNEWLINEHOLD 'B' TO CHANNEL IT";
-        Make("Sprite", 0, 0, beamPickup.transform).AddComponent<SpriteRenderer>();
 
-        GameObject healPickup = Make("HealPickup", 6, 0.25f);
-        Box(healPickup, 0.3f, 0.3f, true);
-        BasePowerUp healPowerUp = healPickup.AddComponent<BasePowerUp>();
+        BasePowerUp healPowerUp = Pickup("HealPickup", 6, 0.25f).AddComponent<BasePowerUp>();
         healPowerUp.AbilityToUnlock = "Heal";
         healPowerUp.TextToShow = "YOU LEARNED TO HEALNEWLINEPRESS 'H' TO HEAL";
-        Make("Sprite", 0, 0, healPickup.transform).AddComponent<SpriteRenderer>();
 
         GameObject sheep = Enemy("Sheep", 8, 0.2f, 0.4f, 0.4f, 10, false);
         sheep.GetComponent<EnemyHealth>().animationUponDeath = true;
@@ -400,13 +400,10 @@ public static class Scenes
         Particle("Flames", breath.transform);
         dragonAI.flameBreathObject = breath;
 
-        GameObject drop = Make("DragonDrop", 0, 0, p);
-        Box(drop, 0.3f, 0.3f, true);
-        PowerUp dropPowerUp = drop.AddComponent<PowerUp>();
+        PowerUp dropPowerUp = Pickup("DragonDrop", 0, 0, p).AddComponent<PowerUp>();
         dropPowerUp.AbilityToUnlock = "Dash";
         dropPowerUp.TextToShow = "THE DRAGON'S SPEED IS YOURSNEWLINEPRESS 'K' TO DASH";
-        Make("Sprite", 0, 0, drop.transform).AddComponent<SpriteRenderer>();
-        dragonAI.powerUpDrop = drop;
+        dragonAI.powerUpDrop = dropPowerUp.gameObject;
 
         GameObject teleporter = Make("Teleporter", 0, 0, p);
         Box(teleporter, 0.5f, 1, true);

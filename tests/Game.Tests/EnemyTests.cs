@@ -31,6 +31,14 @@ public class EnemyTests : GameTest
         Enemy("TinyReaper").ApplyDamage(20);
         Keys(1);
         Assert.Null(Get("TinyReaper"));
+
+        // Hit from behind, it turns to face the player.
+        MoveTo("Player", X("Spearman") + 0.4f);
+        Keys(1, "a");
+        Keys(1, "j");
+        Keys(10);
+        Assert.Equal(30, Enemy("Spearman").health);
+        Assert.True(Get("Spearman").GetComponent<spearManAI>().facingRight);
     }
 
     [Fact]
@@ -43,6 +51,12 @@ public class EnemyTests : GameTest
         Keys(20);
         Assert.Equal(90, Stats.health);
         Assert.Null(Get("Spear(Clone)"));
+
+        // Not seeing the player, it wanders.
+        MoveTo("Player", 0);
+        float start = X("Spearman");
+        Keys(300);
+        Assert.NotEqual(start, X("Spearman"));
     }
 
     [Fact]
@@ -70,6 +84,7 @@ public class EnemyTests : GameTest
         Keys(60);
         string[] strikes = Triggers("Gladiator").Where(t => t.Contains("Strike")).ToArray();
         Assert.NotEmpty(strikes);
+        Assert.Equal(strikes.Last() == "Strike" ? 25 : 9, Get("Sword").GetComponent<dmgPlayer>().damage);
         Assert.True(Stats.health < 100);
 
         MoveTo("Player", 20);
@@ -127,8 +142,8 @@ public class EnemyTests : GameTest
         for (int i = 0; i < 200; i++)
         {
             Keys(1);
-            min = Mathf.Abs(min) < X("Sheep") ? min : X("Sheep");
-            max = max > X("Sheep") ? max : X("Sheep");
+            min = System.Math.Min(min, X("Sheep"));
+            max = System.Math.Max(max, X("Sheep"));
         }
         Assert.Equal(7, min, 1);
         Assert.Equal(8, max, 1);
