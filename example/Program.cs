@@ -51,10 +51,11 @@ public static class Program
         Host.SetInput(new Dictionary<string, float>(), new string[0]);
     }
 
-    // Clicks the button with that name or label, then runs two frames: a scene that the click loads
-    // has begun.
+    // Clicks the button with that name or label in the next frame, then runs two frames: a scene
+    // that the click loads has begun.
     public static void Click(string name)
     {
+        Host.Run(1);
         Button button = Host.ActiveObjects().Select(o => o.GetComponent<Button>())
             .FirstOrDefault(b => b != null && (b.name == name || b.GetComponentInChildren<Text>()?.text == name));
         if (button == null)
