@@ -141,11 +141,12 @@ namespace UnityEngine
             }
 
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            List<Box> boxes = colliders.Select(c => c.Bounds()).ToList();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if (a.transform.root == b.transform.root || !a.Bounds().Touches(b.Bounds())) continue;
+                    if (!boxes[i].Touches(boxes[j]) || a.transform.root == b.transform.root) continue;
                     now.Add((a, b));
                     if (a.isTrigger || b.isTrigger)
                     {
