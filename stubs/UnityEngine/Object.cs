@@ -124,10 +124,12 @@ namespace UnityEngine
         IEnumerable<Component> Live() => components.Where(c => !c.destroyed);
 
         // Calls the named method on each script of this object, private ones included.
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName) => Message(methodName);
+
+        internal void Message(string methodName, params object[] args)
         {
             foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
-                Engine.Call(script, methodName);
+                Engine.Call(script, methodName, args);
         }
 
         public static GameObject Find(string name) => Engine.Active().FirstOrDefault(o => o.name == name);

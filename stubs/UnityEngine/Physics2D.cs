@@ -151,28 +151,22 @@ namespace UnityEngine
                     if (a.isTrigger || b.isTrigger)
                     {
                         string message = contacts.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-                        Send(a, message, b);
-                        Send(b, message, a);
+                        a.gameObject.Message(message, b);
+                        b.gameObject.Message(message, a);
                     }
                     else
                     {
-                        Send(a, "OnCollisionStay2D", new Collision2D { collider = b });
-                        Send(b, "OnCollisionStay2D", new Collision2D { collider = a });
+                        a.gameObject.Message("OnCollisionStay2D", new Collision2D { collider = b });
+                        b.gameObject.Message("OnCollisionStay2D", new Collision2D { collider = a });
                     }
                 }
             foreach ((Collider2D a, Collider2D b) in contacts.Where(p => !now.Contains(p) && !p.Item1.isTrigger && !p.Item2.isTrigger))
             {
-                if (!a.IsDestroyed) Send(a, "OnCollisionExit2D", new Collision2D { collider = b });
-                if (!b.IsDestroyed) Send(b, "OnCollisionExit2D", new Collision2D { collider = a });
+                if (!a.IsDestroyed) a.gameObject.Message("OnCollisionExit2D", new Collision2D { collider = b });
+                if (!b.IsDestroyed) b.gameObject.Message("OnCollisionExit2D", new Collision2D { collider = a });
             }
             contacts.Clear();
             contacts.UnionWith(now);
-        }
-
-        static void Send(Collider2D receiver, string message, object other)
-        {
-            foreach (MonoBehaviour script in receiver.gameObject.GetComponents<MonoBehaviour>())
-                Engine.Call(script, message, other);
         }
     }
 }
