@@ -85,6 +85,8 @@ public static class Scenes
         Host.AddEvent(anim, parameter, time, go => go.SendMessage(method));
     }
 
+    // An enemy's hitbox is centred no farther ahead than a player who walked up to it stands, as
+    // dmgPlayer knocks the player away from the hitbox's centre.
     static dmgPlayer Hitbox(string name, GameObject owner, float x, float width, float height, GameObject impact)
     {
         GameObject go = Make(name, x, 0, owner.transform);
@@ -317,7 +319,7 @@ public static class Scenes
         sprearThrow thrower = spearMan.AddComponent<sprearThrow>();
         thrower.projectile = spear;
         thrower.point = Make("SpearPoint", 0.25f, 0.1f, spearMan.transform);
-        dmgPlayer spearHit = Hitbox("SpearHitbox", spearMan, 0.3f, 0.3f, 0.3f, impact);
+        dmgPlayer spearHit = Hitbox("SpearHitbox", spearMan, 0.15f, 0.6f, 0.3f, impact);
         spearHit.damage = 10;
         spearHit.knocksBack = true;
         Animator spearAnim = spearMan.GetComponent<Animator>();
@@ -355,7 +357,7 @@ public static class Scenes
         gladAI.cooldown = 1;
         gladAI.DecisionCooldown = 1;
         gladAI.Arena = gate;
-        dmgPlayer sword = Hitbox("Sword", glad, 0.35f, 0.4f, 0.4f, impact);
+        dmgPlayer sword = Hitbox("Sword", glad, 0.2f, 0.7f, 0.4f, impact);
         sword.DamageCooldown = 0.15f;
         gladAI.weapon = sword.gameObject;
         GameObject shield = Make("Shield", 0, 0, glad.transform, "Effect");
@@ -367,10 +369,14 @@ public static class Scenes
         Swing(gladAnim, "TripleStrike", swordBox, 0.1f, 0.2f);
         Swing(gladAnim, "TripleStrike", swordBox, 0.3f, 0.4f);
         Swing(gladAnim, "TripleStrike", swordBox, 0.5f, 0.6f);
-        // The shield flies ahead and comes back.
-        Host.AddEvent(gladAnim, "ShieldThrow", 0.2f, go => shield.transform.localPosition = new Vector3(1.5f, 0));
-        Host.AddEvent(gladAnim, "ShieldThrow", 0.5f, go => shield.transform.localPosition = new Vector3(3, 0));
-        Host.AddEvent(gladAnim, "ShieldThrow", 1.2f, go => shield.transform.localPosition = Vector3.zero);
+        // The shield flies out to 3 ahead and comes back, a frame's step at a time, so it touches
+        // whoever stands in its way.
+        for (int i = 0; i <= 15; i++)
+        {
+            Vector3 ahead = new Vector3(i * 0.2f, 0);
+            Host.AddEvent(gladAnim, "ShieldThrow", 0.2f + i * 0.02f, go => shield.transform.localPosition = ahead);
+            Host.AddEvent(gladAnim, "ShieldThrow", 1.2f - i * 0.02f, go => shield.transform.localPosition = ahead);
+        }
 
         // The dragon behind the boss trigger, and the invisible wall behind it.
         GameObject invisWall = Make("InvisibleWall", 36, 1, null, "wall");
@@ -410,7 +416,7 @@ public static class Scenes
         teleporter.AddComponent<levelTeleport>();
         dragonAI.teleporter = teleporter;
 
-        dmgPlayer claws = Hitbox("Claws", dragon, 1.4f, 0.8f, 0.5f, impact);
+        dmgPlayer claws = Hitbox("Claws", dragon, 1, 1.6f, 0.5f, impact);
         claws.damage = 15;
         claws.knocksBack = true;
         claws.knockForce = 2;

@@ -27,7 +27,7 @@ public class ShieldTeleport : MonoBehaviour
         {
             teleported = true;
             // Lands 0.3 units on the far side of the player from the shield.
-            xPosDecrease = collision.gameObject.transform.position.x < transform.position.x ? -0.3f : 0.3f;
+            xPosDecrease = collision.gameObject.transform.position.x < transform.position.x ? 0.3f : -0.3f;
             Vector2 playerPos = new Vector2(collision.gameObject.transform.position.x - xPosDecrease, 0);
 
             // Puts the shield back at its start position before moving the parent.

@@ -10,7 +10,8 @@ public class EnemyTests : GameTest
     [Fact]
     public void AnEnemyHitboxHurtsAndKnocksThePlayerBack()
     {
-        MoveTo("Player", X("Spearman") - 0.4f);
+        MoveTo("Player", X("Spearman") - 0.3f);
+        Keys(10, "d");
         float start = X("Player");
         Keys(20);
         Assert.Equal(90, Stats.health);
@@ -90,8 +91,9 @@ public class EnemyTests : GameTest
         MoveTo("Player", 20);
         Get("Shield").transform.position = Player.transform.position + new Vector3(0.2f, 0);
         Keys(1);
-        Assert.Equal(20.3f, X("Gladiator"), 2);
-        Assert.False(Get("Gladiator").GetComponent<GladAI>().facingRight);
+        Assert.Equal(19.7f, X("Gladiator"), 2);
+        Assert.True(Get("Gladiator").GetComponent<GladAI>().facingRight);
+        Assert.Equal(20, Get("Sword").GetComponent<dmgPlayer>().damage);
     }
 
     [Fact]
