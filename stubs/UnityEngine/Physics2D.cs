@@ -110,6 +110,8 @@ namespace UnityEngine
         internal static void Simulate()
         {
             List<Collider2D> colliders = Colliders();
+            // Solid ground: colliders that are not triggers, on objects that do not fall themselves.
+            List<Collider2D> grounds = colliders.Where(c => !c.isTrigger && c.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (Rigidbody2D body in Engine.ActiveComponents<Rigidbody2D>())
             {
                 body.velocity.y -= 9.81f * body.gravityScale * Time.fixedDeltaTime;
@@ -122,9 +124,9 @@ namespace UnityEngine
                 for (int i = 0; i < own.Count; i++)
                 {
                     Box after = own[i].Bounds();
-                    foreach (Collider2D ground in colliders)
+                    foreach (Collider2D ground in grounds)
                     {
-                        if (ground.isTrigger || ground.GetComponent<Rigidbody2D>() != null || ground.transform.root == body.transform.root) continue;
+                        if (ground.transform.root == body.transform.root) continue;
                         Box top = ground.Bounds();
                         if (after.maxX > top.minX && after.minX < top.maxX && before[i].minY >= top.maxY - 0.0001f && after.minY < top.maxY)
                         {
