@@ -210,6 +210,7 @@ public static class Scenes
         BatBeam batBeam = player.AddComponent<BatBeam>();
         batBeam.enabled = false;
         batBeam.manaCost = 5;
+        batBeam.cooldown = 1;
         batBeam.beamSystem = beam;
         batBeam.spawnPoint = Make("BeamPoint", 0.2f, 0.05f, player.transform);
         batBeam.Projectile = beam.transform;

@@ -67,8 +67,8 @@ public class AbilityManager : MonoBehaviour {
         }
 
         // The book stays visible only while the axis reads exactly 1 and is hidden on any lower
-        // value.
-        if (Input.GetAxis("AbilityBook") == 1)
+        // value; both branches skip a scene without a SpellBook.
+        if (Input.GetAxis("AbilityBook") == 1 && GameObject.FindWithTag("SpellBook"))
         {
             GameObject.FindWithTag("SpellBook").GetComponent<Canvas>().enabled = true;
             spellUI.enabled = true;
@@ -138,6 +138,7 @@ public class AbilityManager : MonoBehaviour {
     public void resetAbilities(){
         PlayerPrefs.SetInt("AbilitiesInitiated", 0);
         PlayerPrefs.SetInt("AbilityIndex", 0);
+        File.WriteAllText(AbilityFilePath, String.Empty);
         PreLoad();
         // Set after PreLoad, which would otherwise overwrite index from the file contents.
         index = 0;

@@ -39,7 +39,8 @@ public class BasePowerUp : MonoBehaviour {
 
                 // Clears the shared message before destroying, otherwise the text would stay on
                 // screen.
-                player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
+                if (player != null)
+                    player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
 
                 Destroy(this.gameObject);
             }

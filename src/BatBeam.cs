@@ -39,8 +39,8 @@ public class BatBeam : BaseSpell {
 	// Update is called once per frame
 	void Update ()
     {
-        // PC Input
-        if (Input.GetAxis("BatBeam") == 1 && statScript.mana >= manaCost && CooledDown())
+        // PC Input; the cooldown gates only the start, a running beam goes on while held
+        if (Input.GetAxis("BatBeam") == 1 && statScript.mana >= manaCost && (anim.GetBool("batBeam") || CooledDown()))
         {
 
             // First successful tick starts the cast animation, later ticks switch to the channel

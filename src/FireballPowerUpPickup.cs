@@ -26,7 +26,8 @@ public class FireballPowerUpPickup : MonoBehaviour
             {
                 GameObject player = GameObject.FindGameObjectWithTag("Player");
 
-                player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
+                if (player != null)
+                    player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
 
                 Destroy(gameObject);
             }

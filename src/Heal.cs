@@ -17,11 +17,10 @@ public class Heal : BaseSpell
     // Update is called once per frame
     void Update()
     {
-        // The check uses manaCost, but a fixed 10 mana is removed.
         if (Input.GetAxis("Heal") == 1 && statScript.mana >= manaCost && CooledDown())
         {
             anim.SetTrigger("healTrigger");
-            statScript.removeMana(10);
+            statScript.removeMana(manaCost);
         }
 
     }

@@ -30,7 +30,8 @@ public class PowerUp : MonoBehaviour
             {
                 GameObject player = GameObject.FindGameObjectWithTag("Player");
 
-                player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
+                if (player != null)
+                    player.GetComponent<CharacterStats>().powerUpText.text = string.Empty;
 
                 Destroy(gameObject);
             }

@@ -90,6 +90,7 @@ public class PlayerTests : GameTest
         Keys(2);
         MoveTo("Player", 2);
         Keys(30, "b");
+        Assert.True(Get("BatBeam(Clone)").GetComponent<BatDmg>().isActive);
         Assert.InRange(Enemy("TargetDummy").health, 20, 28);
         Assert.InRange(Stats.mana, 90, 99);
         Keys(5);
@@ -161,10 +162,14 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void ResetKeyClearsTheSpellBook()
+    public void ResetKeyClearsTheSpellBookAndTheSavedSpells()
     {
+        MoveTo("Player", 4);
+        Keys(2);
         Keys(1, "o");
         Assert.Equal(0, Get("SpellPanel").transform.childCount);
+        Load("Level 1");
+        Assert.False(Player.GetComponent<ShootFireball>().enabled);
     }
 
     [Fact]
