@@ -172,7 +172,7 @@ public class AbilityManager : MonoBehaviour {
     }
 
     private void addAbilityToLine(string ability){
-        System.IO.File.AppendAllText(@AbilityFilePath ,ability + ',');
+        File.AppendAllText(AbilityFilePath ,ability + ',');
     }
 
     /// <summary>

@@ -67,7 +67,7 @@ public class Attack : MonoBehaviour {
 
             Vector3 effectEmittPos = effectEmittPoint ? effectEmittPoint.position : pos;
 
-            GameObject hitmarker = (GameObject)Instantiate (hitEffect, effectEmittPos, Quaternion.identity);
+            Instantiate (hitEffect, effectEmittPos, Quaternion.identity);
             // Mana is granted once per hit that passes the cooldown check.
             parentscript.addMana (manaPerHit);
             // Set after a hit, so another hit within DamageCooldown (0.2 s by default) is ignored.

@@ -56,7 +56,7 @@ public class BatDmg : MonoBehaviour {
                 // calling instance of enemyhealth and damage going trough EnemyHealth script
                 collision.gameObject.transform.root.GetComponent<EnemyHealth>().ApplyDamage(damage);
                 // for the coolness of it
-                GameObject flash = (GameObject)Instantiate(hitEffect, collision.gameObject.transform.position, Quaternion.identity);
+                Instantiate(hitEffect, collision.gameObject.transform.position, Quaternion.identity);
             }
             
             

@@ -26,7 +26,7 @@ public class BossBarUI : MonoBehaviour
         if (healthScript)
         {
             // Fraction from 0 to 1, e.g. health 30 with maxhealth 120 gives 0.25 for fillAmount.
-            float healthTarget = (float)healthScript.health / (float)healthScript.maxhealth;
+            float healthTarget = (float)healthScript.health / healthScript.maxhealth;
 
             if (healthTarget != targetHealth) {
                 targetHealth = healthTarget;

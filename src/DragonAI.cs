@@ -135,8 +135,7 @@ public class DragonAI : BaseAI
     /// </summary>
     public void destroyDragon()
     {
-        GameObject drop = Instantiate(powerUpDrop, transform.position, Quaternion.identity);
-        Vector3 teleSpawnPlace = new Vector3(transform.position.x + 2, transform.position.y);
+        Instantiate(powerUpDrop, transform.position, Quaternion.identity);
 
         GameObject tele = Instantiate(teleporter, teleSpawnPoint.position, Quaternion.identity);
         tele.GetComponent<levelTeleport>().LevelToLoad = "Level 2";

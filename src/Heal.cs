@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Heal plays an animation, and heal() runs the healing effect, presumably from an animation event.
+/// Heal plays an animation, and heal() runs the healing effect from the heal animation's event.
 /// </summary>
 public class Heal : BaseSpell
 {

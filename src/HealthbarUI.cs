@@ -22,12 +22,12 @@ public class HealthbarUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Both bars use fractions of their maximum, so maxHealth and maxMana must be non-zero.
-		float healthTarget = (float)healthScript.health / (float)healthScript.maxHealth;
+		float healthTarget = (float)healthScript.health / healthScript.maxHealth;
 		if (healthTarget != targetHealth) {
 			targetHealth = healthTarget;
 		}
 
-		float ManaTarget = (float)healthScript.mana / (float)healthScript.maxMana;
+		float ManaTarget = (float)healthScript.mana / healthScript.maxMana;
 		if (ManaTarget != targetMana) {
 			targetMana = ManaTarget;
 		}

@@ -30,8 +30,6 @@ public class ShootFireball : BaseSpell
         // Mana is taken on spawn, not when the trigger is set, so an animation that never spawns
         // costs nothing.
         statScript.removeMana(manaCost);
-        float sFacing = characterMovemnet.facingRight ? 0.2f : -0.2f;
-        Vector3 pos = new Vector3(transform.position.x + sFacing, transform.position.y, 0);
 
         Transform newProjectile = Instantiate(Projectile, Emittpoint.transform.position, Quaternion.identity);
 

@@ -27,7 +27,7 @@ public class TinyReaperAI : BaseAI
             float disty = Mathf.Abs(player.transform.position.y - transform.position.y);
 
             float plrPos = player.transform.position.x;
-            float enmPos = transform.position.x; ;
+            float enmPos = transform.position.x;
             // Keeps facing the player before choosing an action.
             if ((plrPos > enmPos && !facingRight) || (plrPos < enmPos && facingRight))
             {

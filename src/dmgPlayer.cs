@@ -67,7 +67,6 @@ public class dmgPlayer : MonoBehaviour {
                 if (successful)
                 {
                     Quaternion rot;
-                    Vector3 point = collision.transform.position - transform.position;
                     Vector3 otherPos = collision.gameObject.transform.position;
 
                     Vector3 pos = new Vector3(otherPos.x, otherPos.y);
