@@ -44,15 +44,14 @@ public class AbilityManager : MonoBehaviour {
     /// component in the array, and always returns true.
     /// </summary>
     private bool findDefaultUnlockedAbilities() {
-        int En = 0;
-        BaseSpell[] bs;
-        bs = GameObject.FindWithTag("Player").GetComponents<BaseSpell>();
-        while (En < bs.Length - 1) {
-            En++;
-            if (bs[En].enabled == true) {
+        int spellIndex = 0;
+        BaseSpell[] spells = GameObject.FindWithTag("Player").GetComponents<BaseSpell>();
+        while (spellIndex < spells.Length - 1) {
+            spellIndex++;
+            if (spells[spellIndex].enabled == true) {
                 // The type name is used as the saved key, and unlockAbility looks the component up
                 // by that same name.
-                unlockAbility(bs[En].GetType().ToString());
+                unlockAbility(spells[spellIndex].GetType().ToString());
             }
         }
         return true;
@@ -152,20 +151,20 @@ public class AbilityManager : MonoBehaviour {
     /// Enables the named BaseSpell on the player; on a first unlock it appends the name to the file
     /// and reloads from it.
     /// </summary>
-    public void unlockAbility(string ShootComponentName,bool firstTime = true)
+    public void unlockAbility(string abilityName,bool firstTime = true)
     {
         // Null or empty names come from the trailing separator and are ignored.
-        if(string.IsNullOrEmpty(ShootComponentName)){
+        if(string.IsNullOrEmpty(abilityName)){
             return;
         }
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         // Looks the component up by type name, so the string must match a BaseSpell type on the
         // player.
-        Component comp = player.GetComponent(ShootComponentName);
+        Component comp = player.GetComponent(abilityName);
         BaseSpell spell = comp as BaseSpell;
         spell.enabled = true;
-        if(!AbilityExistsInArray(ShootComponentName) && firstTime){
-            addAbilityToLine(ShootComponentName);
+        if(!AbilityExistsInArray(abilityName) && firstTime){
+            addAbilityToLine(abilityName);
             index++;
             PreLoad();
         }

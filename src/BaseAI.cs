@@ -142,8 +142,8 @@ public class BaseAI : MonoBehaviour
     public void FlipSprite()
     {
         facingRight = !facingRight;
-        Vector3 transformTmp = transform.localScale;
-        transformTmp.x *= -1;
-        transform.localScale = transformTmp;
+        Vector3 theScale = transform.localScale;
+        theScale.x *= -1;
+        transform.localScale = theScale;
     }
 }

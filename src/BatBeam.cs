@@ -84,11 +84,10 @@ public class BatBeam : BaseSpell {
         // reference.
         beam = Instantiate(beamSystem, spawnPoint.transform.position, Quaternion.identity);
         // Can be done better obviously. Just to rotate to player direction
-        float zRot = GetComponent<CharacterMovemnet>().facingRight ? 270 : 90;
-        float yRot = GetComponent<CharacterMovemnet>().facingRight ? 0: 180;
-        // The z rotation uses the 0 or 180 value and the child's y rotation the 270 or 90 value.
-        beam.transform.rotation = Quaternion.Euler(0, 0, yRot);
-        beam.transform.GetChild(0).rotation = Quaternion.Euler(0, zRot, 0);
+        float yRot = GetComponent<CharacterMovemnet>().facingRight ? 270 : 90;
+        float zRot = GetComponent<CharacterMovemnet>().facingRight ? 0: 180;
+        beam.transform.rotation = Quaternion.Euler(0, 0, zRot);
+        beam.transform.GetChild(0).rotation = Quaternion.Euler(0, yRot, 0);
         // Length of beam, setting capsuleCollider2D size
         beam.GetComponent<CapsuleCollider2D>().size = new Vector2(1.2f, .3f);
         // Offset of half the 1.2 length puts the capsule's back end at the spawn point, extending

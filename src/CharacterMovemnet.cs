@@ -17,7 +17,7 @@ public class CharacterMovemnet : MonoBehaviour
     private float XMovement;
     private bool charged;
     private float nextJump;
-    private float touchingGroundCount;
+    private float nextJumpRestore;
     readonly float MinimumWalkDistance = 0.06f;
     public AudioSource jumpSound;
 
@@ -102,10 +102,10 @@ public class CharacterMovemnet : MonoBehaviour
             isInAir = false;
             // Jumps are restored at most once per second while the player stays in contact with
             // the ground.
-            if (curJumps < maxJumps && Time.time > touchingGroundCount)
+            if (curJumps < maxJumps && Time.time > nextJumpRestore)
             {
                 curJumps = maxJumps;
-                touchingGroundCount = Time.time + 1;
+                nextJumpRestore = Time.time + 1;
             }
         }
         

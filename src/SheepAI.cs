@@ -40,9 +40,9 @@ public class SheepAI : BaseAI
                         transform.position = new Vector3(transform.position.x + (direction * Time.deltaTime * 0.7f), transform.position.y, transform.position.z);
                     else
                     {
-                        Vector3 transformTmp = transform.localScale;
-                        transformTmp.x *= -1;
-                        transform.localScale = transformTmp;
+                        Vector3 theScale = transform.localScale;
+                        theScale.x *= -1;
+                        transform.localScale = theScale;
                         direction = 1;
                     }
 
@@ -53,9 +53,9 @@ public class SheepAI : BaseAI
                         transform.position = new Vector3(transform.position.x + (direction * Time.deltaTime * 0.7f), transform.position.y, transform.position.z);
                     else
                     {
-                        Vector3 transformTmp = transform.localScale;
-                        transformTmp.x *= -1;
-                        transform.localScale = transformTmp;
+                        Vector3 theScale = transform.localScale;
+                        theScale.x *= -1;
+                        transform.localScale = theScale;
                         direction = -1;
                     }
 

@@ -22,19 +22,19 @@ public class spearManAI : BaseAI
         // Stops once within close range so the spear attack can take over.
         if (moving && distanceToObject > closeRangeDist)
         {
-            // Moves by -walkingSpeed, and isWalking sets walkingSpeed negative when facing right,
+            // Moves by -walkingSpeed, and setWalking sets walkingSpeed negative when facing right,
             // so the net move follows the facing.
             transform.position = new Vector2(transform.position.x - (walkingSpeed * Time.deltaTime), transform.position.y);
         }
         else
         {
-            isWalking(false);
+            setWalking(false);
         }
     }
 
     public override void longRange()
     {
-        isWalking(false);
+        setWalking(false);
         GetComponent<sprearThrow>().facingRight = facingRight;
         GetComponent<sprearThrow>().setPlayerInSight(true);
 
@@ -42,7 +42,7 @@ public class spearManAI : BaseAI
 
     public override void closeRange()
     {
-        isWalking(false);
+        setWalking(false);
         GetComponent<Animator>().SetTrigger("closeRangeAttack");
     }
 
@@ -53,10 +53,10 @@ public class spearManAI : BaseAI
         // randomValue is always below 1, so this branch walks whenever the player is beyond close
         // range.
         if (rand < 1 && distanceToObject > closeRangeDist)
-            isWalking(true);
+            setWalking(true);
         else
         {
-            isWalking(false);
+            setWalking(false);
             longRange();
         }
     }
@@ -69,18 +69,18 @@ public class spearManAI : BaseAI
             if (facingRight)
                 FlipSprite();
 
-            isWalking(true);
+            setWalking(true);
         }
         else if (randomValue() > 0.8)
         {
             if (!facingRight)
                 FlipSprite();
 
-            isWalking(true);
+            setWalking(true);
         }
         else
         {
-            isWalking(false);
+            setWalking(false);
         }
 
     }
@@ -90,7 +90,7 @@ public class spearManAI : BaseAI
         facingRight = direction;
     }
 
-    void isWalking(bool should)
+    void setWalking(bool should)
     {
         walkingSpeed = facingRight ? -0.5f : 0.5f;
         anim.SetBool("Walking", should);
